@@ -660,9 +660,9 @@ namespace Shadow_Copy_Explorer
 
             System.Management.ManagementClass lManagementClass = new System.Management.ManagementClass(lMgmtScope, lMgmtPath, lObjectGetOptions);
             System.Management.ManagementBaseObject inParams = lManagementClass.GetMethodParameters("Enable");
-            // Enable is called with default parameters only; the drive argument is not filled in.
-            // The state is then read back from the registry.
-            lManagementClass.InvokeMethod("Enable", new object[] { inParams });
+            // Enable is called with its in-parameters at their defaults; the drive argument is not
+            // filled in. The state is then read back from the registry.
+            lManagementClass.InvokeMethod("Enable", inParams, null);
 
             // re- check if enabled or disabled
             CheckSystemRestoreState();
@@ -677,9 +677,9 @@ namespace Shadow_Copy_Explorer
             System.Management.ManagementClass lManagementClass = new System.Management.ManagementClass(lMgmtScope, lMgmtPath, lObjectGetOptions);
             System.Management.ManagementBaseObject inParams = lManagementClass.GetMethodParameters("Disable");
 
-            // Disable is called with default parameters only. The state is then re-read from the
-            // registry.
-            lManagementClass.InvokeMethod("Disable", new object[] { inParams });
+            // Disable is called with its in-parameters at their defaults. The state is then re-read
+            // from the registry.
+            lManagementClass.InvokeMethod("Disable", inParams, null);
 
             // re check if enabled or disabled
             CheckSystemRestoreState();
