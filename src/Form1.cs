@@ -375,6 +375,7 @@ namespace Shadow_Copy_Explorer
                 }
                
             }
+            component.Dispose();
 
             var order = System.Windows.Forms.SortOrder.Descending;
             // Sorting on column 0, the creation time, in descending order puts the newest points
@@ -420,6 +421,7 @@ namespace Shadow_Copy_Explorer
                 lvi.SubItems.Add(SnapshotPath);
                 this.lvRestorePoints.Items.Add(lvi);
             }
+            component.Dispose();
 
             var order = System.Windows.Forms.SortOrder.Descending;
             lvRestorePoints.ListViewItemSorter = new ListViewComparer(0, order);
@@ -543,7 +545,7 @@ namespace Shadow_Copy_Explorer
                 {
                     // Column 1 holds the sequence number only in the client layout, and
                     // SRRemoveRestorePoint expects that number. Any conversion or native failure
-                    // is swallowed by the empty catch below, so nothing is shown to the user.
+                    // is shown in the status box by the catch below.
                     var rpNum = lvRestorePoints.SelectedItems[0].SubItems[1].Text;
                     if (rpNum != null)
                     {
@@ -566,8 +568,9 @@ namespace Shadow_Copy_Explorer
                         }
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    tbStatusSystemRestore.Text = ex.ToString();
                 }
             }
             else // notify the user that no shadow copy or restore point has been selected and exit gracefully
@@ -609,26 +612,36 @@ namespace Shadow_Copy_Explorer
             pp.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion\SystemRestore", "RPGlobalInterval", 0);
             pp.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion\SystemRestore", "SystemRestorePointCreationFrequency", 0);
 
-            // crude but effective way to create restore point because shadowcopy api needs freeze / thaw to be integrated into program
-            object srRestore = Interaction.GetObject(@"winmgmts:\\.\root\default:Systemrestore");
-            if (srRestore != null)
+            // A failure of the WMI call is shown in the status box; the registry and buttons are
+            // restored below either way.
+            try
             {
-                // The arguments are the description, type 7 and event 100. A return value of 0
-                // counts as success.
-                if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(srRestore, null, "CreateRestorePoint", new object[] { "Manually created checkpoint", 7, 100 }, null, null, null), 0, false))
+                // crude but effective way to create restore point because shadowcopy api needs freeze / thaw to be integrated into program
+                object srRestore = Interaction.GetObject(@"winmgmts:\\.\root\default:Systemrestore");
+                if (srRestore != null)
                 {
-                    System.Diagnostics.Debug.Print("Restore Point created successfully");
-                    tbStatusSystemRestore.Text = "Restore Point created successfully";
-                }
-                else
-                {
-                    System.Diagnostics.Debug.Print("Could not create restore point!");
-                    tbStatusSystemRestore.Text = "Could not create restore point!";
+                    // The arguments are the description, type 7 and event 100. A return value of 0
+                    // counts as success.
+                    if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(srRestore, null, "CreateRestorePoint", new object[] { "Manually created checkpoint", 7, 100 }, null, null, null), 0, false))
+                    {
+                        System.Diagnostics.Debug.Print("Restore Point created successfully");
+                        tbStatusSystemRestore.Text = "Restore Point created successfully";
+                    }
+                    else
+                    {
+                        System.Diagnostics.Debug.Print("Could not create restore point!");
+                        tbStatusSystemRestore.Text = "Could not create restore point!";
+                    }
                 }
             }
+            catch (Exception ex)
+            {
+                tbStatusSystemRestore.Text = ex.ToString();
+            }
 
-            // restore global inverval back to once per 24 hours
+            // restore both intervals back to once per 24 hours (86400 seconds, 1440 minutes)
             pp.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion\SystemRestore", "RPGlobalInterval", 86400);
+            pp.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion\SystemRestore", "SystemRestorePointCreationFrequency", 1440);
 
             // Sleep 5 seconds
             System.Threading.Thread.Sleep(5000);
@@ -700,10 +713,12 @@ namespace Shadow_Copy_Explorer
                     // value throws, and the exception text is shown in the status box.
                     var seq = Conversions.ToInteger(item.SubItems[1].Text);
                     tbStatusSystemRestore.Text = "Restore in progress - computer will automatically reboot shortly";
-                    NewLateBinding.LateCall(srRestore, null, "Restore", new object[] { seq }, null, null, null, true);
-                    // The reboot is started right after Restore is requested, with no check of its
-                    // result. The restore is meant to take effect during this restart.
-                    System.Diagnostics.Process.Start("shutdown", "-r -t 00");
+                    // The reboot is started only when Restore returns 0 (accepted). The restore is
+                    // meant to take effect during this restart.
+                    if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(srRestore, null, "Restore", new object[] { seq }, null, null, null), 0, false))
+                        System.Diagnostics.Process.Start("shutdown", "-r -t 00");
+                    else
+                        tbStatusSystemRestore.Text = "Could not restore system restore point " + seq + "!";
                 }
             catch (Exception ex)
             {

@@ -37,15 +37,19 @@ namespace Alphaleonis.Win32.Vss
         }
     }
 
-    public class VssBackupComponents
+    public class VssBackupComponents : IDisposable
     {
-        // The stand-in machine has no writers to gather and one kind of snapshot, so there is
-        // nothing to set up and every context sees all snapshots.
+        // The stand-in machine has no writers to gather, one kind of snapshot and no session to
+        // release, so there is nothing to set up or dispose and every context sees all snapshots.
         public void InitializeForBackup(string bwcXml)
         {
         }
 
         public void SetContext(VssSnapshotContext context)
+        {
+        }
+
+        public void Dispose()
         {
         }
 
