@@ -98,11 +98,11 @@ namespace Shadow_Copy_Explorer
             // Query the operating system name using WMI
             string query = "SELECT * FROM Win32_OperatingSystem";
             ManagementObjectSearcher searcher = new ManagementObjectSearcher(query);
-            using (ManagementObjectCollection.ManagementObjectEnumerator mObject = searcher.Get().GetEnumerator())
+            using (ManagementObjectCollection.ManagementObjectEnumerator osEnumerator = searcher.Get().GetEnumerator())
             {
-                if (mObject.MoveNext())
+                if (osEnumerator.MoveNext())
                 {
-                    ManagementObject os = (ManagementObject)mObject.Current;
+                    ManagementObject os = (ManagementObject)osEnumerator.Current;
                     Caption = os.Properties["Caption"].Value.ToString().Trim();
                     Console.WriteLine(Caption);
                     lblOSName.Text = Caption;
@@ -230,8 +230,8 @@ namespace Shadow_Copy_Explorer
 
                 foreach (var instance in restorePointsClass.GetInstances())
                 {
-                    var snapshotsCreationTimeString = instance.GetPropertyValue("CreationTime").ToString();
-                    var restorePointCreation = System.Management.ManagementDateTimeConverter.ToDateTime(snapshotsCreationTimeString);
+                    var restorePointCreationTimeString = instance.GetPropertyValue("CreationTime").ToString();
+                    var restorePointCreation = System.Management.ManagementDateTimeConverter.ToDateTime(restorePointCreationTimeString);
 
                     var secondsDiff = DateAndTime.DateDiff(
                         DateInterval.Second,
@@ -346,14 +346,14 @@ namespace Shadow_Copy_Explorer
                 }
                 var driveLetterSearcher = new System.Management.ManagementObjectSearcher(volumeQueryText);
 
-                foreach (ManagementObject share in driveLetterSearcher.Get())
+                foreach (ManagementObject volume in driveLetterSearcher.Get())
                 {
-                    var pathNameFromOS = share["DeviceID"].ToString();
+                    var pathNameFromOS = volume["DeviceID"].ToString();
                     // The volume's DeviceID is matched to the snapshot's original volume to find
                     // the drive letter. A volume without a letter leaves DriveLetter as null.
                     if (string.Compare(pathNameFromOS, snapshot.OriginalVolumeName) == 0)
                     {
-                        DriveLetter = (string)share["DriveLetter"];
+                        DriveLetter = (string)volume["DriveLetter"];
                     }
                 }
 
@@ -407,12 +407,12 @@ namespace Shadow_Copy_Explorer
 
                 // Query the volumes from the WMI provider
                 var driveLetterSearcher = new System.Management.ManagementObjectSearcher("Select * from Win32_Volume");
-                foreach (System.Management.ManagementObject share in driveLetterSearcher.Get())
+                foreach (System.Management.ManagementObject volume in driveLetterSearcher.Get())
                 {
-                    var pathNameFromOS = share["DeviceID"].ToString();
+                    var pathNameFromOS = volume["DeviceID"].ToString();
                     if (string.Compare(pathNameFromOS, snapshot.OriginalVolumeName) == 0)
                     {
-                        DriveLetter = (string)share["DriveLetter"];
+                        DriveLetter = (string)volume["DriveLetter"];
                     }
                 }
                 System.Windows.Forms.ListViewItem lvi = new System.Windows.Forms.ListViewItem(Conversions.ToString(creation));
@@ -434,7 +434,7 @@ namespace Shadow_Copy_Explorer
         private void btnMountSystemRestore_Click(object sender, EventArgs e)
         {
             // if no restore point or shadow copy has been selected then notify user and exit
-            string eObject = null;
+            string snapshotPath = null;
 
             if (lvRestorePoints.SelectedItems.Count == 0)
             {
@@ -448,22 +448,22 @@ namespace Shadow_Copy_Explorer
             {
                 // On server systems the device path is read from column 3 ("Snapshot Path"), so
                 // this index must follow the column layout set in Form1_Load.
-                eObject = item.SubItems[3].Text;
+                snapshotPath = item.SubItems[3].Text;
             }
             else
             {
-                eObject = (string)item.Tag;
+                snapshotPath = (string)item.Tag;
             }
 
-            if (eObject != null)
+            if (snapshotPath != null)
             {
                 // The link name is the last segment of the device path. For example, a path ending
                 // in "\HarddiskVolumeShadowCopy5" gives the link "C:\HarddiskVolumeShadowCopy5"
                 // when SystemDrive is "C:\".
-                var SysMountPoint = eObject.Split('\\')[eObject.Split('\\').Length - 1];
+                var SysMountPoint = snapshotPath.Split('\\')[snapshotPath.Split('\\').Length - 1];
                 var MountPointPath = SystemDrive + SysMountPoint;
                 // Create Symlink
-                if (CreateSymbolicLink(MountPointPath, eObject + @"\", 1u))
+                if (CreateSymbolicLink(MountPointPath, snapshotPath + @"\", 1u))
                 {
                     System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo();
                     startInfo.FileName = "explorer.exe";
@@ -489,25 +489,25 @@ namespace Shadow_Copy_Explorer
         private void btnUnmountSystemRestore_Click(object sender, EventArgs e)
         {
             // if no shadow copy has been selected then exit
-            string eObject = null;
+            string snapshotPath = null;
             if (lvRestorePoints.SelectedItems.Count == 0)
                 return;
             var item = lvRestorePoints.SelectedItems[0];
             if (serverOS)
             {
-                eObject = item.SubItems[3].Text;
+                snapshotPath = item.SubItems[3].Text;
             }
             else
             {
-                eObject = (string)item.Tag;
+                snapshotPath = (string)item.Tag;
             }
 
-            if (eObject != null)
+            if (snapshotPath != null)
             {
                 // Unmount rebuilds the link path from the selected row, so it only works if the
                 // same row is still selected as at mount time. The list is disabled while mounted,
                 // which keeps that selection fixed.
-                var SysMountPoint = eObject.Split('\\')[eObject.Split('\\').Length - 1];
+                var SysMountPoint = snapshotPath.Split('\\')[snapshotPath.Split('\\').Length - 1];
                 var MountPointPath = SystemDrive + SysMountPoint;
 
                 // delete symlink
@@ -605,12 +605,12 @@ namespace Shadow_Copy_Explorer
             lvRestorePoints.Enabled = false;
 
             // Dismiss shadow copy frequency rules so you can create a shadow copy instantly after another
-            Microsoft.VisualBasic.MyServices.RegistryProxy pp = new Microsoft.VisualBasic.Devices.Computer().Registry;
+            Microsoft.VisualBasic.MyServices.RegistryProxy registry = new Microsoft.VisualBasic.Devices.Computer().Registry;
             // Setting both interval values to 0 lifts the creation frequency limit, so a new point
             // can be made right after an earlier one. Without this, CreateRestorePoint can skip
             // creation.
-            pp.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion\SystemRestore", "RPGlobalInterval", 0);
-            pp.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion\SystemRestore", "SystemRestorePointCreationFrequency", 0);
+            registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion\SystemRestore", "RPGlobalInterval", 0);
+            registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion\SystemRestore", "SystemRestorePointCreationFrequency", 0);
 
             // A failure of the WMI call is shown in the status box; the registry and buttons are
             // restored below either way.
@@ -640,8 +640,8 @@ namespace Shadow_Copy_Explorer
             }
 
             // restore both intervals back to once per 24 hours (86400 seconds, 1440 minutes)
-            pp.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion\SystemRestore", "RPGlobalInterval", 86400);
-            pp.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion\SystemRestore", "SystemRestorePointCreationFrequency", 1440);
+            registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion\SystemRestore", "RPGlobalInterval", 86400);
+            registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion\SystemRestore", "SystemRestorePointCreationFrequency", 1440);
 
             // Sleep 5 seconds
             System.Threading.Thread.Sleep(5000);
@@ -798,16 +798,16 @@ namespace Shadow_Copy_Explorer
             string objShareList = "";
             try
             {
-                var wmiRestorePointsUseRestore = new ManagementClass("Win32_ShadowStorage");
-                var wmiRestorePointsUseRestoreList = wmiRestorePointsUseRestore.GetInstances();
+                var shadowStorageClass = new ManagementClass("Win32_ShadowStorage");
+                var shadowStorageAreas = shadowStorageClass.GetInstances();
 
 
-                foreach (System.Management.ManagementObject oReturn in wmiRestorePointsUseRestoreList)
+                foreach (System.Management.ManagementObject shadowStorage in shadowStorageAreas)
                 {
                     // Both totals are summed across all shadow storage areas, one per volume with
                     // storage configured. With no instances, both labels show "0.0 Bytes".
-                    totalRestorePointsUse += Convert.ToInt64(oReturn.GetPropertyValue("UsedSpace").ToString());
-                    maxRestorePointsSize = decimal.Add(maxRestorePointsSize, Convert.ToDecimal(oReturn.GetPropertyValue("MaxSpace").ToString()));
+                    totalRestorePointsUse += Convert.ToInt64(shadowStorage.GetPropertyValue("UsedSpace").ToString());
+                    maxRestorePointsSize = decimal.Add(maxRestorePointsSize, Convert.ToDecimal(shadowStorage.GetPropertyValue("MaxSpace").ToString()));
                 }
                 lblDiskSpaceUsedBySystemRestore.Text = ConvertBytes_Size(totalRestorePointsUse);
                 lblMaxSpaceAvailableToSystemRestore.Text = ConvertBytes_Size(maxRestorePointsSize);
