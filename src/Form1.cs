@@ -19,7 +19,6 @@ namespace Shadow_Copy_Explorer
         /// that column compares as the empty string.
         /// </summary>
         public class ListViewComparer : IComparer
-
         {
             private int m_ColumnNumber;
             private System.Windows.Forms.SortOrder m_SortOrder;
@@ -48,22 +47,22 @@ namespace Shadow_Copy_Explorer
                 {
                     // The non-short-circuit & means both checks always run. A numeric test comes
                     // before the date test, so sequence numbers sort by value rather than as text.
-                    if ((Microsoft.VisualBasic.CompilerServices.Versioned.IsNumeric(string_x) & Microsoft.VisualBasic.CompilerServices.Versioned.IsNumeric(string_y)))
+                    if (Microsoft.VisualBasic.CompilerServices.Versioned.IsNumeric(string_x) & Microsoft.VisualBasic.CompilerServices.Versioned.IsNumeric(string_y))
                     {
                         return Microsoft.VisualBasic.Conversion.Val(string_x).CompareTo(Microsoft.VisualBasic.Conversion.Val(string_y));
                     }
-                    else if ((Microsoft.VisualBasic.Information.IsDate(string_x) & Microsoft.VisualBasic.Information.IsDate(string_y)))
+                    else if (Microsoft.VisualBasic.Information.IsDate(string_x) & Microsoft.VisualBasic.Information.IsDate(string_y))
                     {
                         return DateTime.Parse(string_x).CompareTo(DateTime.Parse(string_y));
                     }
                     else
                         return string.Compare(string_x, string_y);
                 }
-                else if ((Microsoft.VisualBasic.CompilerServices.Versioned.IsNumeric(string_x) & Microsoft.VisualBasic.CompilerServices.Versioned.IsNumeric(string_y)))
+                else if (Microsoft.VisualBasic.CompilerServices.Versioned.IsNumeric(string_x) & Microsoft.VisualBasic.CompilerServices.Versioned.IsNumeric(string_y))
                 {
                     return Microsoft.VisualBasic.Conversion.Val(string_y).CompareTo(Microsoft.VisualBasic.Conversion.Val(string_x));
                 }
-                else if ((Microsoft.VisualBasic.Information.IsDate(string_x) & Microsoft.VisualBasic.Information.IsDate(string_y)))
+                else if (Microsoft.VisualBasic.Information.IsDate(string_x) & Microsoft.VisualBasic.Information.IsDate(string_y))
                 {
                     return DateTime.Parse(string_y).CompareTo(DateTime.Parse(string_x));
                 }
@@ -254,87 +253,63 @@ namespace Shadow_Copy_Explorer
                         {
                             case 0:
                                 {
-                                    {
-                                        Type = "Application Install";
-                                        break;
-                                    }
+                                    Type = "Application Install";
+                                    break;
                                 }
                             case 1:
                                 {
-                                    {
-                                        Type = "Application Uninstall";
-                                        break;
-                                    }
+                                    Type = "Application Uninstall";
+                                    break;
                                 }
                             case 6:
                                 {
-                                    {
-                                        Type = "Restore";
-                                        break;
-                                    }
+                                    Type = "Restore";
+                                    break;
                                 }
                             case 7:
                                 {
-                                    {
-                                        Type = "System Checkpoint";
-                                        break;
-                                    }
+                                    Type = "System Checkpoint";
+                                    break;
                                 }
                             case 10:
                                 {
-                                    {
-                                        Type = "Device Driver Install";
-                                        break;
-                                    }
+                                    Type = "Device Driver Install";
+                                    break;
                                 }
                             case 11:
                                 {
-                                    {
-                                        Type = "First Run";
-                                        break;
-                                    }
+                                    Type = "First Run";
+                                    break;
                                 }
                             case 12:
                                 {
-                                    {
-                                        Type = "Application Modified";
-                                        break;
-                                    }
+                                    Type = "Application Modified";
+                                    break;
                                 }
                             case 13:
                                 {
-                                    {
-                                        Type = "Cancelled Operation";
-                                        break;
-                                    }
+                                    Type = "Cancelled Operation";
+                                    break;
                                 }
                             case 14:
                                 {
-                                    {
-                                        Type = "Backup";
-                                        break;
-                                    }
+                                    Type = "Backup";
+                                    break;
                                 }
                             case 15:
                                 {
-                                    {
-                                        Type = "Windows Backup";
-                                        break;
-                                    }
+                                    Type = "Windows Backup";
+                                    break;
                                 }
                             case 16:
                                 {
-                                    {
-                                        Type = "Manual";
-                                        break;
-                                    }
+                                    Type = "Manual";
+                                    break;
                                 }
                             case 18:
                                 {
-                                    {
-                                        Type = "Critical Update";
-                                        break;
-                                    }
+                                    Type = "Critical Update";
+                                    break;
                                 }
                             default:
                                 {
@@ -704,22 +679,22 @@ namespace Shadow_Copy_Explorer
             {
                 object srRestore = Interaction.GetObject(@"winmgmts:\\.\root\default:Systemrestore");
                 if (lvRestorePoints.SelectedItems.Count == 0)
-                    {
-                        System.Windows.Forms.MessageBox.Show("You need to select a point in the list before you can restore it", "Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
-                        return;
-                    }
-                    var item = lvRestorePoints.SelectedItems[0];
-                    // The sequence number comes from column 1 of the client layout. A non-numeric
-                    // value throws, and the exception text is shown in the status box.
-                    var seq = Conversions.ToInteger(item.SubItems[1].Text);
-                    tbStatusSystemRestore.Text = "Restore in progress - computer will automatically reboot shortly";
-                    // The reboot is started only when Restore returns 0 (accepted). The restore is
-                    // meant to take effect during this restart.
-                    if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(srRestore, null, "Restore", new object[] { seq }, null, null, null), 0, false))
-                        System.Diagnostics.Process.Start("shutdown", "-r -t 00");
-                    else
-                        tbStatusSystemRestore.Text = "Could not restore system restore point " + seq + "!";
+                {
+                    System.Windows.Forms.MessageBox.Show("You need to select a point in the list before you can restore it", "Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                    return;
                 }
+                var item = lvRestorePoints.SelectedItems[0];
+                // The sequence number comes from column 1 of the client layout. A non-numeric
+                // value throws, and the exception text is shown in the status box.
+                var seq = Conversions.ToInteger(item.SubItems[1].Text);
+                tbStatusSystemRestore.Text = "Restore in progress - computer will automatically reboot shortly";
+                // The reboot is started only when Restore returns 0 (accepted). The restore is
+                // meant to take effect during this restart.
+                if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(srRestore, null, "Restore", new object[] { seq }, null, null, null), 0, false))
+                    System.Diagnostics.Process.Start("shutdown", "-r -t 00");
+                else
+                    tbStatusSystemRestore.Text = "Could not restore system restore point " + seq + "!";
+            }
             catch (Exception ex)
             {
                 tbStatusSystemRestore.Text = ex.ToString();
