@@ -80,7 +80,6 @@ namespace Shadow_Copy_Explorer
         }
         private string SystemDrive;
         private bool serverOS;
-        private System.Windows.Forms.ColumnHeader m_SortingColumn;
 
         [System.Runtime.InteropServices.DllImport("srclient.dll", EntryPoint = "SRRemoveRestorePoint")]
         public static extern uint SRRemoveRestorePoint(uint dwRPNum);
@@ -212,16 +211,12 @@ namespace Shadow_Copy_Explorer
 
             foreach (VssSnapshotProperties snapshot in component.QuerySnapshots())
             {
-                var snapshotId = new Guid();
-                var creation = DateTime.MinValue;
                 string Description = "";
                 int SequenceNumber = 0;
                 string Type = "";
                 string DriveLetter = "";
-                string SnapshotPath = "";
-                snapshotId = snapshot.SnapshotId;
-                creation = snapshot.CreationTimestamp;
-                SnapshotPath = snapshot.SnapshotDeviceObject;
+                var creation = snapshot.CreationTimestamp;
+                var SnapshotPath = snapshot.SnapshotDeviceObject;
                 // The restore point list is fetched again for every snapshot, so the work grows
                 // with snapshots times restore points.
                 var restorePointsClass = new System.Management.ManagementClass(@"root\default:SystemRestore");
@@ -371,14 +366,12 @@ namespace Shadow_Copy_Explorer
 
             foreach (VssSnapshotProperties snapshot in component.QuerySnapshots())
             {
-                var snapshotId = new Guid();
                 string DriveLetter = "";
-                string SnapshotPath = "";
 
-                snapshotId = snapshot.SnapshotId;
+                var snapshotId = snapshot.SnapshotId;
 
                 var creation = snapshot.CreationTimestamp;
-                SnapshotPath = snapshot.SnapshotDeviceObject;
+                var SnapshotPath = snapshot.SnapshotDeviceObject;
 
                 // Query the volumes from the WMI provider
                 var driveLetterSearcher = new System.Management.ManagementObjectSearcher("Select * from Win32_Volume");
@@ -770,7 +763,6 @@ namespace Shadow_Copy_Explorer
         {
             long totalRestorePointsUse = 0L;
             decimal maxRestorePointsSize = 0;
-            string objShareList = "";
             try
             {
                 var shadowStorageClass = new ManagementClass("Win32_ShadowStorage");
@@ -782,7 +774,7 @@ namespace Shadow_Copy_Explorer
                     // Both totals are summed across all shadow storage areas, one per volume with
                     // storage configured. With no instances, both labels show "0.0 Bytes".
                     totalRestorePointsUse += Convert.ToInt64(shadowStorage.GetPropertyValue("UsedSpace").ToString());
-                    maxRestorePointsSize = decimal.Add(maxRestorePointsSize, Convert.ToDecimal(shadowStorage.GetPropertyValue("MaxSpace").ToString()));
+                    maxRestorePointsSize += Convert.ToDecimal(shadowStorage.GetPropertyValue("MaxSpace").ToString());
                 }
                 lblDiskSpaceUsedBySystemRestore.Text = ConvertBytes_Size(totalRestorePointsUse);
                 lblMaxSpaceAvailableToSystemRestore.Text = ConvertBytes_Size(maxRestorePointsSize);
@@ -800,28 +792,28 @@ namespace Shadow_Copy_Explorer
         /// </summary>
         private static string ConvertBytes_Size(decimal bytes)
         {
-            object sizeText;
-            if (decimal.Compare(bytes, 1024m) < 0)
+            string sizeText;
+            if (bytes < 1024m)
             {
                 sizeText = bytes.ToString("n1") + " Bytes";
             }
-            else if (decimal.Compare(bytes, 1048576m) < 0)
+            else if (bytes < 1048576m)
             {
-                sizeText = decimal.Divide(bytes, 1024m).ToString("n0") + " KB";
+                sizeText = (bytes / 1024m).ToString("n0") + " KB";
             }
-            else if (decimal.Compare(bytes, 1048576m) >= 0 && decimal.Compare(bytes, 1073741824m) < 0)
+            else if (bytes >= 1048576m && bytes < 1073741824m)
             {
-                sizeText = decimal.Divide(bytes, 1048576m).ToString("n1") + " MB";
+                sizeText = (bytes / 1048576m).ToString("n1") + " MB";
             }
-            else if (decimal.Compare(bytes, 1073741824m) >= 0 && decimal.Compare(bytes, 1099511627776m) < 0)
+            else if (bytes >= 1073741824m && bytes < 1099511627776m)
             {
-                sizeText = decimal.Divide(bytes, 1073741824m).ToString("n2") + " GB";
+                sizeText = (bytes / 1073741824m).ToString("n2") + " GB";
             }
             else
             {
-                sizeText = decimal.Divide(bytes, 1099511627776m).ToString("n1") + " TB";
+                sizeText = (bytes / 1099511627776m).ToString("n1") + " TB";
             }
-            return Conversions.ToString(sizeText);
+            return sizeText;
         }
     }
 }
